@@ -28,7 +28,7 @@ namespace SinKey
         private KeyMapForm? _keyMapForm;
         private SinglishRefPopup? _singlishRef;
         private ExtraOptionsForm? _extraOptionsForm;
-        private WebViewToolbar? _floatingToolbar;
+        private FloatingToolbar? _floatingToolbar;
         private IUpdateService _updateService = null!;
         private ITextInjectionService _textInjectionService = null!;
         private AppSettings _settings = null!;
@@ -80,7 +80,7 @@ namespace SinKey
                 StartPeriodicUpdateCheck();
 
                 // Create and show floating toolbar directly — no splash/activation dialog
-                _floatingToolbar = new WebViewToolbar(this);
+                _floatingToolbar = new FloatingToolbar(this);
                 // The toolbar is created after InitializeComponents, because it receives this
                 // controller and reads the hook and transliterator state through it.
                 _floatingToolbar.Show();
@@ -465,7 +465,7 @@ namespace SinKey
 
             // Update work below can run on a thread-pool thread because of ConfigureAwait(false).
             // Any UI touch after this point must go through RunOnUi.
-            var quickResult = await _updateService.CheckForUpdatesAsync(CancellationToken.None, _settings, userInitiated: true).ConfigureAwait(false);
+            var quickResult = await _updateService.CheckForUpdatesAsync(CancellationToken.None, _settings, checkOnly: true).ConfigureAwait(false);
             AppLogger.Message("update-check", quickResult.Message);
             DiagWriter.Write($"CheckForUpdatesAsync: configured={quickResult.IsConfigured} available={quickResult.IsUpdateAvailable} msg={quickResult.Message}");
 
@@ -619,7 +619,7 @@ namespace SinKey
 
                 // First try the direct download
                 var freshResult = await _updateService.CheckForUpdatesAsync(
-                    CancellationToken.None, _settings, userInitiated: false).ConfigureAwait(false);
+                    CancellationToken.None, _settings, checkOnly: false).ConfigureAwait(false);
 
                 DiagWriter.Write($"DownloadAndApplyUpdateAsync: freshResult.IsPrepared={freshResult.IsPreparedToApply} IsAvail={freshResult.IsUpdateAvailable} Msg={freshResult.Message}");
 
@@ -639,7 +639,7 @@ namespace SinKey
                     await Task.Delay(3000).ConfigureAwait(false);
                     DiagWriter.Write($"DownloadAndApplyUpdateAsync: Retry {retry + 1}...");
                     var retryResult = await _updateService.CheckForUpdatesAsync(
-                        CancellationToken.None, _settings, userInitiated: false).ConfigureAwait(false);
+                        CancellationToken.None, _settings, checkOnly: false).ConfigureAwait(false);
                     DiagWriter.Write($"DownloadAndApplyUpdateAsync: Retry {retry + 1} result: IsPrepared={retryResult.IsPreparedToApply} Msg={retryResult.Message}");
 
                     if (retryResult.IsPreparedToApply)

@@ -17,9 +17,6 @@ namespace SinKey
         static void Main(string[] args)
         {
             RegisterGlobalExceptionHandlers();
-            // Must be called before Application.Run so WM_DPICHANGED arrives when the user
-            // changes display scale in Windows Settings.
-            Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
@@ -29,7 +26,7 @@ namespace SinKey
             // Splash screen mode: cold-boot splash, only launch main app if user clicked X
             if (args.Length > 0 && args[0] == "--show-splash")
             {
-                var splashForm = new WebViewSplashForm(isExpiry: false);
+                var splashForm = new WebViewSplashForm(trialExpired: false);
                 Application.Run(splashForm);
                 
                 if (splashForm.Activated)

@@ -884,7 +884,7 @@ namespace SinKey.Core
         {
             RegisterDeviceWithServerAsync().ContinueWith(t =>
             {
-                if (t.IsCompletedSuccessfully && t.Result)
+                if (t.Status == TaskStatus.RanToCompletion && t.Result)
                     AppLogger.Message("device-register", "✓ Device registered on glyphmart.example");
                 else if (t.IsFaulted)
                     AppLogger.Error("device-register", t.Exception ?? new Exception("Unknown error"));

@@ -39,3 +39,21 @@ namespace SinKey.Core
             new TrialStateLoadResult { IsTampered = true, Error = error };
     }
 }
+
+namespace SinKey.Core
+{
+    // PLACEHOLDER (issue 3 replaces it)
+    internal sealed class SecureTrialStore
+    {
+        public SecureTrialStore(string trialFilePath, string deviceId) { DeviceId = deviceId; }
+        public string DeviceId { get; }
+        public TrialStateLoadResult Load() => TrialStateLoadResult.Empty();
+        public void SaveNew(SecureTrialState state) { }
+        public void SaveExisting(SecureTrialState state) { }
+    }
+
+    internal static class TrialDeviceIdentity
+    {
+        public static string GetStableDeviceId() => Environment.MachineName;
+    }
+}

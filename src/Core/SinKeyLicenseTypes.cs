@@ -31,7 +31,9 @@ internal enum TrialAnchorKind
     None = 0,
     LocalFile = 1,
     Registry = 2,
-    CommonFile = 4
+    CommonFile = 4,
+    TrustedProtectedFile = 8,
+    UserStore = 16
 }
 
 public enum SinKeyLicensePlan

@@ -13,63 +13,28 @@ public partial class SinhalaTransliterator
         _sorted = InputMap;
     }
 
-    // Latin trigger strings and the Sinhala Unicode letters they produce.
-    private static readonly (string L, string S)[] KeyMap = new[]
-    {
-        // Sinhala vowels and signs.
-        ("a", "අ"), ("aa", "ආ"), ("ae", "ඇ"), ("aee", "ඈ"), ("i", "ඉ"), ("ii", "ඊ"), ("u", "උ"), ("uu", "ඌ"),
-        ("ERU", "ඍ"), ("ERU'", "ඎ"), ("IRU", "ඏ"), ("IRU'", "ඐ"), ("e", "එ"), ("ee", "ඒ"), ("ai", "ඓ"),
-        ("o", "ඔ"), ("oo", "ඕ"), ("au", "ඖ"), ("x", "ං"), ("X", "ඃ"),
-
-        // Consonants. Dependent-vowel and conjunct forms are generated in ApplyCompleteSinhalaFamilies.
-        ("ka","ක"),("ca","ක"),("Ka","ඛ"),("ta","ට"),("Ta","ඨ"),("tha","ත"),("THa","ථ"),("na","න"),("Na","ණ"),
-        ("cha","ච"),("CHa","ඡ"),("ga","ග"),("Ga","ඝ"),("ga'","ඟ"),("da","ඩ"),("Da","ඪ"),("da'","ඬ"),
-        ("dha","ද"),("DHa","ධ"),("dha'","ඳ"),("ba","බ"),("Ba","භ"),("ba'","ඹ"),("pa","ප"),("Pa","ඵ"),
-        ("ja","ජ"),("ngja'","ඣ"),("ja'","ඦ"),
-        ("sha","ශ"),("SHa","ෂ"),("sa","ස"),("ma","ම"),("la","ල"),("La","ළ"),("Lu","ළු"),("dhu","දු"),("va","ව"),("wa","ව"),("ra","ර"),("ya","ය"),("ha","හ"),
-        ("ngja","ඤ"),("NGJa","ඥ"),("Z","ඞ"),("fa","ෆ"),
-    };
-
-    // Whole-word lookups consulted before transliteration.
-    private static readonly Dictionary<string, string> WordDictionary = new(StringComparer.Ordinal);
-
-    // Full typing input map: trigger table plus generated vowel/conjunct families.
-    private static readonly (string L, string S)[] InputMap = BuildInputMap().ToArray();
-
     private readonly (string L, string S)[] _sorted;
-
-    private static readonly (string L, string S)[] LegacyMap = new[]
-    {
-        ("අ","a"), ("ආ","A"), ("ඇ","ae"), ("ඈ","aE"), ("ඉ","I"), ("ඊ","i"), ("උ","U"), ("ඌ","u"), ("ඍ","|rula"), ("ඎ","|ruLa"),
-        ("ඏ","iru"), ("ඐ","iruu"), ("එ","e"), ("ඒ","E"), ("ඓ","ao"), ("ඔ","o"), ("ඕ","w"), ("ඖ","O"),
-        ("ක","k"), ("ඛ","K"), ("ග","g"), ("ඝ","G"), ("ඟ","<"), ("ඞ","_"), ("ච","c"), ("ඡ","C"),
-        ("ජ","j"), ("ඣ","ฝjA"), ("ඤ","JA"), ("ඥ","¿"), ("ඦ","Ù"), ("ට","T"), ("ඨ","W"), ("ඩ","V"),
-        ("ඪ","R"), ("ණ","N"), ("ඬ","ñ"), ("ත","t"), ("ථ","Y"), ("ද","d"), ("ධ","D"), ("න","n"),
-        ("ප","p"), ("ඵ","P"), ("බ","b"), ("භ","B"), ("ම","m"), ("ය","y"), ("ර","r"), ("ල","l"),
-        ("ළ","L"), ("ව","w"), ("ශ","z"), ("ෂ",";"), ("ස","s"), ("හ","h"), ("ඳ","ฑ"), ("ඹ","ถ"), ("ෆ","f"),
-    };
 
     private const char SinhalaVirama = '්';
     private const char ZeroWidthJoiner = '\u200D';
     private const char SinhalaRa = 'ර';
     private const char SinhalaYa = 'ය';
 
-    private static readonly Dictionary<string, string> LegacyMapDict = new();
     private static IEnumerable<(string L, string S)> BuildInputMap()
     {
         var map = new Dictionary<string, string>(StringComparer.Ordinal);
 
         foreach (var pair in KeyMap)
         {
-            var L = pair.L;
-            var S = pair.S;
+            var L = pair.Key;
+            var S = pair.Sinhala;
             map[L] = S;
         }
 
         // Compatibility aliases: ee -> ea and oo -> oa, only where the alias is not already defined.
         foreach (var pair in KeyMap)
         {
-            var L=pair.L; var S=pair.S;
+            var L=pair.Key; var S=pair.Sinhala;
             // Aliases are taken from KeyMap only, before families are generated, so generated keys
             // such as "kee" get no "kea" alias. Later map writes replace an alias that collides
             // with their key.

@@ -139,6 +139,13 @@ namespace SinKey.Forms
                 RefreshLayout();
                 ClampToWorkingArea();
             };
+            if (typeof(Form).GetEvent("DpiChanged") != null) SubscribeDpiChanged();
+
+            PositionAtTopCenter();
+        }
+
+        private void SubscribeDpiChanged()
+        {
             DpiChanged += (_, e) =>
             {
                 // The new DPI comes from the event and not from a Graphics object, so the scale
@@ -150,8 +157,6 @@ namespace SinKey.Forms
                 // screen, whichever monitor it was dragged to.
                 PositionAtTopCenter();
             };
-
-            PositionAtTopCenter();
         }
 
         public void UpdateState()

@@ -10,6 +10,7 @@ using Microsoft.Web.WebView2.WinForms;
 using SinKey.Core;
 using System.Collections.Generic;
 using System.Text.Json;
+using LicenseManager = SinKey.Core.LicenseManager;
 
 namespace SinKey.Forms
 {
