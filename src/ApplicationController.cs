@@ -800,7 +800,7 @@ namespace SinKey
 
         public void ShowLoginScreen(bool trialExpired = false)
         {
-            ShowWebViewSplash(trialExpired);
+            if (ShowWebViewSplash(trialExpired)) RestoreAfterEntitlement();
         }
 
         private string GetTrialStatusText()
@@ -971,9 +971,10 @@ namespace SinKey
                         return;
                     }
 
-                    // Once neither the licence nor the trial is active, the monitor stops for good
-                    // and only refreshes the menu. Nothing restarts the timer.
+                    // Once neither the licence nor the trial is active, typing is suspended and the
+                    // monitor stops; a later activation from the tray restores it.
                     _entitlementTimer?.Stop();
+                    SuspendForEntitlement();
                     RunOnUi(UpdateContextMenuState);
                 }
                 catch (Exception ex)
