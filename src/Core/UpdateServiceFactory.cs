@@ -3,10 +3,16 @@ using System.Threading.Tasks;
 
 namespace SinKey.Core;
 
-// PLACEHOLDER (issue 6 replaces it)
+/// <summary>
+/// Builds the update service from the settings: Velopack on the settings' feed (a URL or a folder)
+/// and channel, or, with no feed named, one that answers "Update feed is not configured."
+/// </summary>
 public static class UpdateServiceFactory
 {
-    public static IUpdateService Create(string currentVersion, AppSettings settings) => new NotConfiguredUpdateService(currentVersion);
+    public static IUpdateService Create(string currentVersion, AppSettings settings) =>
+        string.IsNullOrWhiteSpace(settings.UpdateFeedUrl)
+            ? new NotConfiguredUpdateService(currentVersion)
+            : new VelopackUpdateService(currentVersion, settings.UpdateFeedUrl!.Trim(), settings.UpdateChannel);
 
     private sealed class NotConfiguredUpdateService(string currentVersion) : IUpdateService
     {
