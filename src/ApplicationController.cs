@@ -625,6 +625,8 @@ namespace SinKey
 
                 if (freshResult.IsPreparedToApply)
                 {
+                    lock (_diagLock) _lastUpdatePrepared = true;
+                    RunOnUi(UpdateContextMenuState);
                     // Success - apply now
                     ShowTrayMessage($"Update v{result.LatestVersion} downloaded. Restarting to apply...");
                     // The 2 s pause gives the balloon time to appear before the process restarts.
@@ -644,6 +646,8 @@ namespace SinKey
 
                     if (retryResult.IsPreparedToApply)
                     {
+                        lock (_diagLock) _lastUpdatePrepared = true;
+                        RunOnUi(UpdateContextMenuState);
                         ShowTrayMessage($"Update v{result.LatestVersion} downloaded. Restarting to apply...");
                         await Task.Delay(2000).ConfigureAwait(false);
                         await _updateService.ApplyPreparedUpdateAndRestartAsync().ConfigureAwait(false);
