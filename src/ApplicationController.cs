@@ -1170,6 +1170,12 @@ namespace SinKey
             {
                 _updateService = UpdateServiceFactory.Create(GetCurrentVersionText(), _settings!);
                 RunOnUi(UpdateContextMenuState);
+                // The tray's check items show the settings just saved by the Settings window.
+                RunOnUi(() =>
+                {
+                    UpdateModeText();
+                    if (_trayIcon.ContextMenuStrip?.Items["mnuStartup"] is ToolStripMenuItem startupItem) startupItem.Checked = IsInStartup();
+                });
             }
             catch (Exception ex)
             {

@@ -342,6 +342,10 @@ public sealed class VirtualKeyboardForm : Form
             if (e.KeyCode == Keys.Escape) Close();
         };
 
+        // Docking runs from the last control added to the first: the tabs must fill what the
+        // header and, below it, the toolbar leave.
+        _toolbarPanel.BringToFront();
+        _tabControl.BringToFront();
         ResumeLayout(false);
         PerformLayout();
         ApplyResponsiveToolbarLayout();
@@ -374,12 +378,14 @@ public sealed class VirtualKeyboardForm : Form
         // The theme picker is hidden once its label would start at or left of 330 scaled pixels,
         // keeping room for the search box. Label and combo box are always shown or hidden
         // together.
-        _themeLabel.Visible = _themeLabel.Left > Scale(330);
-        _themeComboBox.Visible = _themeLabel.Visible;
+        // Visible reads false until the form is shown, so the decision is kept in a local.
+        var showTheme = _themeLabel.Left > Scale(330);
+        _themeLabel.Visible = showTheme;
+        _themeComboBox.Visible = showTheme;
 
         // The search box stretches up to the theme label, or up to the copy button when the theme
         // picker is hidden.
-        var searchRight = (_themeComboBox.Visible ? _themeLabel.Left : _copyCharacterButton.Left) - gap;
+        var searchRight = (showTheme ? _themeLabel.Left : _copyCharacterButton.Left) - gap;
         _searchLabel.Location = new Point(left, labelTop);
         _searchTextBox.Location = new Point(_searchLabel.Right + gap, controlTop);
         // The search box keeps a minimum width of 160 scaled pixels even if that makes it overlap
