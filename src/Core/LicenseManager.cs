@@ -431,9 +431,9 @@ namespace SinKey.Core
                     {
                         // No email - try without (key might be email-agnostic)
                         var cleanKeyCheck = LicenseKeyAlgorithm.CleanKey(licenseKey);
-                        if (cleanKeyCheck.Length == 22 && cleanKeyCheck.StartsWith("SINKEY", StringComparison.Ordinal))
+                        if (cleanKeyCheck.Length == 22 && cleanKeyCheck.StartsWith("SINKEY", StringComparison.Ordinal) &&
+                            LicenseKeyAlgorithm.TryValidateCommercialKey(licenseKey, cleanEmail, out plan, out expiresAtUtc))
                         {
-                            LicenseKeyAlgorithm.TryValidateKeyFormat(licenseKey, out plan, out expiresAtUtc);
                             storedEmail = string.Empty;
                         }
                         else
