@@ -2,7 +2,8 @@ using System.IO;
 using SinKey.Core;
 using Xunit;
 
-// The managers and the autocorrect engine are process-wide singletons over one data folder.
+// TrialManager, LicenseManager and the autocorrect engine are process-wide and keep their state in
+// one data folder, so no two test classes may change it at the same time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SinKey.Tests;

@@ -5,10 +5,6 @@ using SinKey.Core;
 using SinKey.Forms;
 using Xunit;
 
-// TrialManager and LicenseManager are process-wide and keep their state in one data folder, so no
-// two test classes may change it at the same time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace SinKey.Tests;
 
 /// <summary>
@@ -51,31 +47,34 @@ public sealed class LicenceAndTrialTests : IDisposable
     [Fact]
     public void FirstStart_SplashStartTrialActivates_AndNextStartPassesTheGate()
     {
-        Assert.Equal(TrialStatus.NotStarted, TrialManager.Status);
-        Assert.NotEqual(LicenseStatus.Activated, LicenseManager.Status);
-
-        var results = new List<string>();
-        using (var splash = new WebViewSplashForm(trialExpired: false))
+        UiThread.Run(() =>
         {
-            // The page's calls, as its Activate (empty box) and Start trial buttons make them.
-            splash.Shown += (s, e) =>
-            {
-                splash.CallMethod("activateLicense", "");
-                splash.CallMethod("startTrial", "");
-            };
-            splash.FormClosed += (s, e) => { string? r; while ((r = splash.GetPendingResult()) != null) results.Add(r); };
-            // WebView2 paints through user32, which Mono does not have; the program logs those errors.
-            ThreadExceptionEventHandler ignorePaintErrors = (s, e) => { };
-            Application.ThreadException += ignorePaintErrors;
-            try { Application.Run(splash); }
-            finally { Application.ThreadException -= ignorePaintErrors; }
-            Assert.True(splash.Activated);
-        }
+            Assert.Equal(TrialStatus.NotStarted, TrialManager.Status);
+            Assert.NotEqual(LicenseStatus.Activated, LicenseManager.Status);
 
-        Assert.Contains(results, r => r.Contains("Please enter a license key."));
-        Assert.Contains(results, r => r.Contains("\"success\":true") && r.Contains("Trial started"));
-        TrialManager.Initialize();
-        Assert.Equal(TrialStatus.Active, TrialManager.Status);
+            var results = new List<string>();
+            using (var splash = new WebViewSplashForm(trialExpired: false))
+            {
+                // The page's calls, as its Activate (empty box) and Start trial buttons make them.
+                splash.Shown += (s, e) =>
+                {
+                    splash.CallMethod("activateLicense", "");
+                    splash.CallMethod("startTrial", "");
+                };
+                splash.FormClosed += (s, e) => { string? r; while ((r = splash.GetPendingResult()) != null) results.Add(r); };
+                // WebView2 paints through user32, which Mono does not have; the program logs those errors.
+                ThreadExceptionEventHandler ignorePaintErrors = (s, e) => { };
+                Application.ThreadException += ignorePaintErrors;
+                try { Application.Run(splash); }
+                finally { Application.ThreadException -= ignorePaintErrors; }
+                Assert.True(splash.Activated);
+            }
+
+            Assert.Contains(results, r => r.Contains("Please enter a license key."));
+            Assert.Contains(results, r => r.Contains("\"success\":true") && r.Contains("Trial started"));
+            TrialManager.Initialize();
+            Assert.Equal(TrialStatus.Active, TrialManager.Status);
+        });
     }
 
     [Theory]

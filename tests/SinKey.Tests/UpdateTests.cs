@@ -151,12 +151,15 @@ public class UpdateTests : IDisposable
     [InlineData(null, WebViewUpdateForm.UpdateAction.Later)]
     public void DialogChoiceIsTheResultAndClosingIsLater(string? button, WebViewUpdateForm.UpdateAction expected)
     {
-        using var form = new WebViewUpdateForm("1.0.0", "1.1.0", null, "Faster suggestions.", null);
-        form.Show();
-        form.Controls.OfType<CheckBox>().Single().Checked = true;
-        if (button is null) form.Close();
-        else form.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
-        Assert.Equal(expected, form.Result);
-        Assert.True(form.DontRemindAgain);
+        UiThread.Run(() =>
+        {
+            using var form = new WebViewUpdateForm("1.0.0", "1.1.0", null, "Faster suggestions.", null);
+            form.Show();
+            form.Controls.OfType<CheckBox>().Single().Checked = true;
+            if (button is null) form.Close();
+            else form.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+            Assert.Equal(expected, form.Result);
+            Assert.True(form.DontRemindAgain);
+        });
     }
 }

@@ -30,102 +30,117 @@ public class WindowTests
     [InlineData(false)]
     public void ConverterTurnsSinglishIntoSinhalaWordByWord(bool unicode)
     {
-        using var controller = StartController();
-        var settings = controller.Settings;
-        settings.UseUnicodeMode = unicode;
-        try
+        UiThread.Run(() =>
         {
-            using var form = new ExtraOptionsForm(controller.Transliterator, settings, controller);
-            Find<TextBox>(form, "txtSinglish").Text = "ayubowan mama";
-            var expected = unicode ? "ආයුබෝවන් මම" : controller.Transliterator.ConvertToLegacy("ආයුබෝවන් මම");
-            Assert.Equal(expected, Find<TextBox>(form, "txtSinhala").Text);
-        }
-        finally
-        {
-            settings.UseUnicodeMode = true;
-        }
+            using var controller = StartController();
+            var settings = controller.Settings;
+            settings.UseUnicodeMode = unicode;
+            try
+            {
+                using var form = new ExtraOptionsForm(controller.Transliterator, settings, controller);
+                Find<TextBox>(form, "txtSinglish").Text = "ayubowan mama";
+                var expected = unicode ? "ආයුබෝවන් මම" : controller.Transliterator.ConvertToLegacy("ආයුබෝවන් මම");
+                Assert.Equal(expected, Find<TextBox>(form, "txtSinhala").Text);
+            }
+            finally
+            {
+                settings.UseUnicodeMode = true;
+            }
+        });
     }
 
     [Fact]
     public void ExtraToolsShowDiagnosticsWithHealthCheck()
     {
-        using var controller = StartController();
-        using var form = new ExtraOptionsForm(controller.Transliterator, controller.Settings, controller);
-        var text = Find<TextBox>(form, "txtDiagnostics").Text;
-        Assert.Contains("SinKey Runtime Diagnostics", text);
-        Assert.Contains("PASS: App data directory is writable.", text);
+        UiThread.Run(() =>
+        {
+            using var controller = StartController();
+            using var form = new ExtraOptionsForm(controller.Transliterator, controller.Settings, controller);
+            var text = Find<TextBox>(form, "txtDiagnostics").Text;
+            Assert.Contains("SinKey Runtime Diagnostics", text);
+            Assert.Contains("PASS: App data directory is writable.", text);
+        });
     }
 
     [Fact]
     public void SettingsSaveWritesFileRunValueAndTakesEffect()
     {
-        // Windows always has the Run key; Mono's emulated registry starts empty.
-        Registry.CurrentUser.CreateSubKey(RunKey)!.Dispose();
-        using var controller = StartController();
-        try
+        UiThread.Run(() =>
         {
-            using var form = new SettingsForm(controller.Settings, controller);
-            form.Show();
-            Find<CheckBox>(form, "chkSuggestions").Checked = false;
-            Find<CheckBox>(form, "chkAutoCorrect").Checked = false;
-            Find<NumericUpDown>(form, "numMaxDistance").Value = 3;
-            Find<CheckBox>(form, "chkRunOnStartup").Checked = true;
-            Find<ComboBox>(form, "cmbChannel").SelectedItem = "beta";
-            Find<ComboBox>(form, "cmbTheme").SelectedItem = "white";
-            Find<Button>(form, "btnSave").PerformClick();
+            // Windows always has the Run key; Mono's emulated registry starts empty.
+            Registry.CurrentUser.CreateSubKey(RunKey)!.Dispose();
+            using var controller = StartController();
+            try
+            {
+                using var form = new SettingsForm(controller.Settings, controller);
+                form.Show();
+                Find<CheckBox>(form, "chkSuggestions").Checked = false;
+                Find<CheckBox>(form, "chkAutoCorrect").Checked = false;
+                Find<NumericUpDown>(form, "numMaxDistance").Value = 3;
+                Find<CheckBox>(form, "chkRunOnStartup").Checked = true;
+                Find<ComboBox>(form, "cmbChannel").SelectedItem = "beta";
+                Find<ComboBox>(form, "cmbTheme").SelectedItem = "white";
+                Find<Button>(form, "btnSave").PerformClick();
 
-            var saved = AppSettings.Load();
-            Assert.False(saved.ShowSuggestions);
-            Assert.False(saved.AutoCorrectEnabled);
-            Assert.Equal(3, saved.AutoCorrectMaxDistance);
-            Assert.True(saved.RunOnStartup);
-            Assert.Equal("beta", saved.UpdateChannel);
-            Assert.Equal("white", saved.ToolbarTheme);
-            using (var run = Registry.CurrentUser.OpenSubKey(RunKey))
-                Assert.NotNull(run!.GetValue("SinKey"));
-            Assert.False(SinhalaAutoCorrect.Instance.IsEnabled);
-            Assert.Equal(3, SinhalaAutoCorrect.Instance.MaxEditDistance);
-            Assert.Equal(ThemeVariant.White, ThemeManager.Current);
-            Assert.True(form.IsDisposed);
-        }
-        finally
-        {
-            controller.ApplyRunOnStartup(false);
-            controller.UpdateToolbarTheme("dark");
-            File.Delete(AppPaths.GetSettingsJsonFilePath());
-            SinhalaAutoCorrect.Instance.IsEnabled = true;
-            SinhalaAutoCorrect.Instance.MaxEditDistance = 2;
-        }
+                var saved = AppSettings.Load();
+                Assert.False(saved.ShowSuggestions);
+                Assert.False(saved.AutoCorrectEnabled);
+                Assert.Equal(3, saved.AutoCorrectMaxDistance);
+                Assert.True(saved.RunOnStartup);
+                Assert.Equal("beta", saved.UpdateChannel);
+                Assert.Equal("white", saved.ToolbarTheme);
+                using (var run = Registry.CurrentUser.OpenSubKey(RunKey))
+                    Assert.NotNull(run!.GetValue("SinKey"));
+                Assert.False(SinhalaAutoCorrect.Instance.IsEnabled);
+                Assert.Equal(3, SinhalaAutoCorrect.Instance.MaxEditDistance);
+                Assert.Equal(ThemeVariant.White, ThemeManager.Current);
+                Assert.True(form.IsDisposed);
+            }
+            finally
+            {
+                controller.ApplyRunOnStartup(false);
+                controller.UpdateToolbarTheme("dark");
+                File.Delete(AppPaths.GetSettingsJsonFilePath());
+                SinhalaAutoCorrect.Instance.IsEnabled = true;
+                SinhalaAutoCorrect.Instance.MaxEditDistance = 2;
+            }
+        });
     }
 
     [Fact]
     public void KeyMapListsEveryKeyBesideItsSinhala()
     {
-        var transliterator = new SinhalaTransliterator(new AppSettings());
-        using var form = new KeyMapForm(transliterator);
-        var rows = form.Controls.OfType<ListBox>().Single().Items.Cast<KeyMapForm.KeyMapRow>().ToList();
-        Assert.Equal(transliterator.GetKeyMap().Length, rows.Count);
-        Assert.Equal("ක්\u200Dර", rows.First(r => r.Latin == "kra").Sinhala);
+        UiThread.Run(() =>
+        {
+            var transliterator = new SinhalaTransliterator(new AppSettings());
+            using var form = new KeyMapForm(transliterator);
+            var rows = form.Controls.OfType<ListBox>().Single().Items.Cast<KeyMapForm.KeyMapRow>().ToList();
+            Assert.Equal(transliterator.GetKeyMap().Length, rows.Count);
+            Assert.Equal("ක්\u200Dර", rows.First(r => r.Latin == "kra").Sinhala);
+        });
     }
 
     [Fact]
     public void KeysClickThatTookTheFocusClosesTheMapInsteadOfReopening()
     {
-        using var controller = StartController();
-        controller.ShowKeyMap();
-        using var map = Application.OpenForms.OfType<KeyMapForm>().Single();
-        Assert.True(map.Visible);
+        UiThread.Run(() =>
+        {
+            using var controller = StartController();
+            controller.ShowKeyMap();
+            using var map = Application.OpenForms.OfType<KeyMapForm>().Single();
+            Assert.True(map.Visible);
 
-        // Pressing Keys on the toolbar first takes the focus from the map, then runs ShowKeyMap.
-        typeof(Form).GetMethod("OnDeactivate", BindingFlags.Instance | BindingFlags.NonPublic)!
-            .Invoke(map, [EventArgs.Empty]);
-        Assert.False(map.Visible);
-        controller.ShowKeyMap();
-        Assert.False(map.Visible);
+            // Pressing Keys on the toolbar first takes the focus from the map, then runs ShowKeyMap.
+            typeof(Form).GetMethod("OnDeactivate", BindingFlags.Instance | BindingFlags.NonPublic)!
+                .Invoke(map, [EventArgs.Empty]);
+            Assert.False(map.Visible);
+            controller.ShowKeyMap();
+            Assert.False(map.Visible);
 
-        Thread.Sleep(500);
-        controller.ShowKeyMap();
-        Assert.True(map.Visible);
+            Thread.Sleep(500);
+            controller.ShowKeyMap();
+            Assert.True(map.Visible);
+        });
     }
 
     [Fact]
@@ -142,14 +157,17 @@ public class WindowTests
     [InlineData(true)]
     public void SinglishReferenceShowsBelowItsAnchorAndStaysOnScreen(bool anchorAtBottomRight)
     {
-        var area = Screen.PrimaryScreen!.WorkingArea;
-        using var anchor = new Form { StartPosition = FormStartPosition.Manual, Size = new Size(300, 200) };
-        anchor.Location = anchorAtBottomRight ? new Point(area.Right - 300, area.Bottom - 200) : area.Location;
-        anchor.Show();
-        using var popup = new SinglishRefPopup();
-        popup.ShowBelow(anchor);
+        UiThread.Run(() =>
+        {
+            var area = Screen.PrimaryScreen!.WorkingArea;
+            using var anchor = new Form { StartPosition = FormStartPosition.Manual, Size = new Size(300, 200) };
+            anchor.Location = anchorAtBottomRight ? new Point(area.Right - 300, area.Bottom - 200) : area.Location;
+            anchor.Show();
+            using var popup = new SinglishRefPopup();
+            popup.ShowBelow(anchor);
 
-        Assert.True(area.Contains(popup.Bounds), $"{popup.Bounds} is off {area}");
-        if (!anchorAtBottomRight) Assert.True(popup.Top >= anchor.Bottom && popup.Left == anchor.Left);
+            Assert.True(area.Contains(popup.Bounds), $"{popup.Bounds} is off {area}");
+            if (!anchorAtBottomRight) Assert.True(popup.Top >= anchor.Bottom && popup.Left == anchor.Left);
+        });
     }
 }
