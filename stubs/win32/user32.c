@@ -221,12 +221,17 @@ static int press_named(const char *name)
 
 static void *follow_keys(void *arg)
 {
-    const char *path = arg;
+    (void)arg;
+    char path[4096] = "";
     char pending[64];
     size_t npending = 0;
     long offset = 0;
     for (;;) {
-        FILE *f = fopen(path, "rb");
+        /* SINKEY_KEYS is read on every pass, so a file named after the first hook is followed too. */
+        const char *keys = getenv("SINKEY_KEYS");
+        if (!keys) keys = "";
+        if (strcmp(keys, path)) snprintf(path, sizeof path, "%s", keys), offset = 0, npending = 0;
+        FILE *f = *path ? fopen(path, "rb") : NULL;
         if (f) {
             fseek(f, 0, SEEK_END);
             if (ftell(f) < offset) offset = 0, npending = 0;  /* truncated: start again */
@@ -270,10 +275,9 @@ intptr_t SetWindowsHookExW(int idHook, HOOKPROC lpfn, void *hmod, uint32_t threa
     follower_started |= start;
     if (start) write_text();
     pthread_mutex_unlock(&lock);
-    const char *keys = getenv("SINKEY_KEYS");
-    if (start && keys) {
+    if (start) {
         pthread_t thread;
-        pthread_create(&thread, NULL, follow_keys, strdup(keys));
+        pthread_create(&thread, NULL, follow_keys, NULL);
         pthread_detach(thread);
     }
     return handle;

@@ -65,7 +65,7 @@ public sealed class LicenceAndTrialTests : IDisposable
                 // WebView2 paints through user32, which Mono does not have; the program logs those errors.
                 ThreadExceptionEventHandler ignorePaintErrors = (s, e) => { };
                 Application.ThreadException += ignorePaintErrors;
-                try { Application.Run(splash); }
+                try { splash.ShowDialog(); }
                 finally { Application.ThreadException -= ignorePaintErrors; }
                 Assert.True(splash.Activated);
             }

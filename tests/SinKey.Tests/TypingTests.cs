@@ -19,7 +19,6 @@ namespace SinKey.Tests;
 public sealed class TypingApp : IDisposable
 {
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "sinkey-typing-" + Guid.NewGuid().ToString("N"));
-    private readonly SynchronizationContext _ui;
 
     public ApplicationController Controller { get; }
     private string KeysFile => Path.Combine(_dir, "keys");
@@ -33,31 +32,12 @@ public sealed class TypingApp : IDisposable
         Environment.SetEnvironmentVariable("SINKEY_TEXT", TextFile);
         TrialManager.StartTrial(out _);
 
-        ApplicationController? controller = null;
-        SynchronizationContext? ui = null;
-        using var ready = new ManualResetEventSlim();
-        var thread = new Thread(() =>
-        {
-            controller = new ApplicationController();
-            ui = SynchronizationContext.Current;
-            ready.Set();
-            Application.Run(controller);
-        }) { IsBackground = true };
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        ready.Wait();
-        Controller = controller!;
-        _ui = ui!;
+        Controller = UiThread.Run(() => new ApplicationController());
         if (!Controller.GetRuntimeDiagnostics().HookInstalled)
             throw new InvalidOperationException("No keyboard hook: build stubs/win32 and run with LD_LIBRARY_PATH=stubs/win32.");
     }
 
-    public T OnUi<T>(Func<T> work)
-    {
-        T result = default!;
-        _ui.Send(_ => result = work(), null);
-        return result;
-    }
+    public T OnUi<T>(Func<T> work) => UiThread.Run(work);
 
     public string Text => File.Exists(TextFile) ? File.ReadAllText(TextFile, Encoding.UTF8) : string.Empty;
 
@@ -93,7 +73,7 @@ public sealed class TypingApp : IDisposable
     public void Dispose()
     {
         KeyboardHookManager.ForceUninstallAllHooks();
-        _ui.Post(_ => Application.ExitThread(), null);
+        UiThread.Run(Controller.Dispose);
     }
 }
 

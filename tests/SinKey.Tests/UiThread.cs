@@ -1,36 +1,46 @@
-using System.Collections.Concurrent;
-using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
 
 namespace SinKey.Tests;
 
 /// <summary>
-/// Runs test bodies that touch WinForms on one long-lived STA thread. Mono's
+/// One long-lived STA thread with a message loop, where every test that touches WinForms runs its
+/// forms, controllers and dialogs, as the program runs them on its one UI thread. Mono's
 /// WindowsFormsSynchronizationContext posts every continuation to the thread that first used it,
-/// so all forms, controllers and message loops of a test run must live on that one thread, as
-/// they do in the program.
+/// so a second UI thread would wait for a loop that never runs.
 /// </summary>
 public static class UiThread
 {
-    private static readonly BlockingCollection<Action> Work = new();
+    private static readonly SynchronizationContext Context;
 
     static UiThread()
     {
-        var thread = new Thread(() => { foreach (var action in Work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
+        SynchronizationContext? context = null;
+        using var ready = new ManualResetEventSlim();
+        var thread = new Thread(() =>
+        {
+            context = new WindowsFormsSynchronizationContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            ready.Set();
+            Application.Run();
+        }) { IsBackground = true };
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
+        ready.Wait();
+        Context = context!;
     }
 
-    public static void Run(Action body)
+    public static T Run<T>(Func<T> body)
     {
-        ExceptionDispatchInfo? error = null;
-        using var done = new ManualResetEventSlim();
-        Work.Add(() =>
+        T result = default!;
+        Exception? error = null;
+        Context.Send(_ =>
         {
-            try { body(); }
-            catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
-            finally { done.Set(); }
-        });
-        done.Wait();
-        error?.Throw();
+            try { result = body(); }
+            catch (Exception ex) { error = ex; }
+        }, null);
+        if (error != null) throw new AggregateException(error);
+        return result;
     }
+
+    public static void Run(Action body) => Run(() => { body(); return 0; });
 }
