@@ -976,7 +976,7 @@ namespace SinKey
                     }
 
                     // Once neither the licence nor the trial is active, typing is suspended and the
-                    // monitor stops; a later activation from the tray restores it.
+                    // monitor stops; a later activation from the tray restores both.
                     _entitlementTimer?.Stop();
                     SuspendForEntitlement();
                     RunOnUi(UpdateContextMenuState);
@@ -1017,6 +1017,7 @@ namespace SinKey
             }
 
             UpdateContextMenuState();
+            _entitlementTimer?.Start();
         }
 
         public AppSettings Settings => _settings;

@@ -429,7 +429,7 @@ namespace SinKey.Core
                     }
                     else
                     {
-                        // No email - try without (key might be email-agnostic)
+                        // No email - the email-bound check is asked with none, and offline it refuses every key
                         var cleanKeyCheck = LicenseKeyAlgorithm.CleanKey(licenseKey);
                         if (cleanKeyCheck.Length == 22 && cleanKeyCheck.StartsWith("SINKEY", StringComparison.Ordinal) &&
                             LicenseKeyAlgorithm.TryValidateCommercialKey(licenseKey, cleanEmail, out plan, out expiresAtUtc))

@@ -8,8 +8,8 @@ public partial class SinhalaTransliterator
     public SinhalaTransliterator(AppSettings s)
     {
         _settings = s;
-        // _sorted is the shared static InputMap array rather than a copy, so its order is the
-        // order BuildInputMap produced.
+        // _sorted is the shared static InputMap array rather than a copy: longest key first, and
+        // among keys of equal length the order BuildInputMap produced.
         _sorted = InputMap;
     }
 
@@ -60,8 +60,8 @@ public partial class SinhalaTransliterator
         ApplyCommonConjunctMappings(map);
 
         // Entries are yielded in dictionary enumeration order, which is not sorted by key length;
-        // Transliterate takes the first key that matches, so this order decides which trigger
-        // wins.
+        // InputMap sorts them longest first, so this order only decides among keys of equal
+        // length.
         return map.Select(kv => (kv.Key, kv.Value));
     }
 
@@ -170,7 +170,7 @@ public partial class SinhalaTransliterator
     public string Convert(string latin)
     {
         if (string.IsNullOrEmpty(latin)) return latin;
-        // The whole input must equal a dictionary key, case-sensitively; partial words go through
+        // The whole input must equal a dictionary key, ignoring case; partial words go through
         // Transliterate.
         if (WordDictionary.TryGetValue(latin, out var word)) return word;
         return Transliterate(latin);
@@ -228,7 +228,7 @@ public partial class SinhalaTransliterator
 
         foreach (var kv in WordDictionary)
         {
-            // Key matching ignores case here, while Convert is case-sensitive; dictionary words
+            // Key matching ignores case here, as in Convert; dictionary words
             // stop at max entries, leaving room for the autocorrect words.
             if (kv.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && !list.Contains(kv.Value))
             {
@@ -319,9 +319,10 @@ public partial class SinhalaTransliterator
             if (LegacyMapDict.TryGetValue(triple, out var specialized))
             {
                 specialized = NormalizeLegacyOutput(specialized);
-                // The rakaransaya mark is appended after the full specialized kombuwa sequence,
-                // e.g. "f" + base + "%" for ෙ.
-                legacy = specialized + "%";
+                // The rakaransaya mark follows the consonant, before the vowel's tail, e.g.
+                // "f" + base + "%" for ෙ and "f" + base + "%d" for ො.
+                var tail = vowelSign switch { 'ො' => "d", 'ෝ' => "da", 'ෞ' => "!", _ => string.Empty };
+                legacy = specialized[..^tail.Length] + "%" + tail;
                 return true;
             }
         }

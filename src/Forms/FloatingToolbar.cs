@@ -153,9 +153,9 @@ namespace SinKey.Forms
                 _uiScale = 3.0f * (e.DeviceDpiNew / 96f);
                 RefreshLayout();
                 Invalidate();
-                // After a DPI change the toolbar is placed back at the top centre of the primary
-                // screen, whichever monitor it was dragged to.
-                PositionAtTopCenter();
+                // After a DPI change the toolbar stays on the monitor it was dragged to, kept
+                // inside its working area.
+                ClampToWorkingArea();
             };
         }
 

@@ -50,15 +50,6 @@ public class PremiumCloseButton : Control
             g.FillEllipse(fill, circle);
 
         // The × spans a third of the button, with strokes that thicken with the DPI scale.
-        float half = Math.Min(Width, Height) / 6f;
-        float cx = circle.Left + circle.Width / 2f;
-        float cy = circle.Top + circle.Height / 2f;
-        using var pen = new Pen(_hover ? Color.White : IdleGlyph, 1.6f * _dpiScale)
-        {
-            StartCap = LineCap.Round,
-            EndCap = LineCap.Round
-        };
-        g.DrawLine(pen, cx - half, cy - half, cx + half, cy + half);
-        g.DrawLine(pen, cx - half, cy + half, cx + half, cy - half);
+        ToolbarDraw.DrawCloseIcon(g, circle, _hover ? Color.White : IdleGlyph, 1.6f * _dpiScale);
     }
 }

@@ -11,7 +11,6 @@ namespace SinKey.Forms;
 public class SettingsForm : Form
 {
     private static readonly string[] Channels = ["stable", "beta"];
-    private static readonly string[] UpdateModes = ["notify", "silent"];
     private static readonly string[] Themes = ["dark", "white"];
 
     private readonly AppSettings _settings;
@@ -26,7 +25,6 @@ public class SettingsForm : Form
     private readonly CheckBox _runOnStartupBox;
     private readonly CheckBox _checkUpdatesBox;
     private readonly ComboBox _channelBox;
-    private readonly ComboBox _updateModeBox;
     private readonly ComboBox _themeBox;
     private readonly Button _checkNowButton;
     private int _y;
@@ -61,11 +59,10 @@ public class SettingsForm : Form
         AddRow(typing, "AutoCorrect max distance", _maxDistanceBox);
         _learningBox = AddCheck(typing, "chkLearning", "Learn words I type", settings.LearningEnabled);
 
-        var updates = AddGroup("Startup and updates", 5);
+        var updates = AddGroup("Startup and updates", 4);
         _runOnStartupBox = AddCheck(updates, "chkRunOnStartup", "Run on Windows Startup", settings.RunOnStartup);
         _checkUpdatesBox = AddCheck(updates, "chkCheckUpdates", "Check for updates on startup", settings.CheckUpdatesOnStartup);
         _channelBox = AddChoice(updates, "cmbChannel", "Update channel", Channels, settings.UpdateChannel);
-        _updateModeBox = AddChoice(updates, "cmbUpdateMode", "When an update is ready", UpdateModes, settings.UpdateMode);
         _checkNowButton = new Button { Text = "Check for updates now", AutoSize = true };
         _checkNowButton.Click += CheckNowButton_Click;
         AddRow(updates, string.Empty, _checkNowButton);
@@ -94,7 +91,6 @@ public class SettingsForm : Form
         _settings.LearningEnabled = _learningBox.Checked;
         _settings.CheckUpdatesOnStartup = _checkUpdatesBox.Checked;
         _settings.UpdateChannel = (string)_channelBox.SelectedItem!;
-        _settings.UpdateMode = (string)_updateModeBox.SelectedItem!;
         // These two go through the controller: one writes the Run value, the other repaints the
         // toolbar and raises ThemeChanged for the popups. Both save the settings as well.
         _controller.ApplyRunOnStartup(_runOnStartupBox.Checked);

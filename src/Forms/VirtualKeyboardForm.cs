@@ -302,6 +302,7 @@ public sealed class VirtualKeyboardForm : Form
         };
         _toolbarPanel.Controls.Add(_statusLabel);
         _toolbarPanel.Resize += (s, e) => ApplyResponsiveToolbarLayout();
+        _statusLabel.SizeChanged += (s, e) => ApplyResponsiveToolbarLayout();
 
         _tabControl = new TabControl
         {
@@ -388,13 +389,15 @@ public sealed class VirtualKeyboardForm : Form
         var searchRight = (showTheme ? _themeLabel.Left : _copyCharacterButton.Left) - gap;
         _searchLabel.Location = new Point(left, labelTop);
         _searchTextBox.Location = new Point(_searchLabel.Right + gap, controlTop);
+        // The status label is placed left of the theme picker (or the copy button) and is only
+        // shown in the wide layout when the search box still keeps 160 scaled pixels before it.
+        _statusLabel.Location = new Point(searchRight - _statusLabel.Width, labelTop);
+        var showStatus = !compact && _statusLabel.Left - gap - _searchTextBox.Left >= Scale(160);
+        _statusLabel.Visible = showStatus;
+        if (showStatus) searchRight = _statusLabel.Left - gap;
         // The search box keeps a minimum width of 160 scaled pixels even if that makes it overlap
         // the controls on its right.
         _searchTextBox.Width = Math.Max(Scale(160), searchRight - _searchTextBox.Left);
-        // The status label is placed right of the copy button and is only shown in the wide layout
-        // when the search area ends before the button.
-        _statusLabel.Visible = !compact && searchRight + gap < _copyCharacterButton.Left;
-        _statusLabel.Location = new Point(_copyCharacterButton.Right + gap, labelTop);
     }
 
     private DataGridView CreateGrid(params string[] columns)
@@ -510,8 +513,8 @@ public sealed class VirtualKeyboardForm : Form
         => value?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0;
 
     /// <summary>
-    /// Copies the second column (Sinhala, Details, Description, Usage or Action) when the grid has
-    /// one, otherwise the first. On the Unicode tab this copies the description, not the character.
+    /// Copies the second column (Sinhala, Details, Usage or Action) when the grid has one,
+    /// otherwise the first. On the Unicode tab it copies the first column, the character.
     /// </summary>
     private void CopyCharacterButton_Click(object sender, EventArgs e)
     {
@@ -522,7 +525,7 @@ public sealed class VirtualKeyboardForm : Form
             return;
         }
 
-        var value = grid.CurrentRow.Cells.Count > 1
+        var value = grid.CurrentRow.Cells.Count > 1 && grid != _unicodeGrid
             ? grid.CurrentRow.Cells[1].Value?.ToString()
             : grid.CurrentRow.Cells[0].Value?.ToString();
         if (string.IsNullOrWhiteSpace(value))
@@ -564,6 +567,7 @@ public sealed class VirtualKeyboardForm : Form
         _titleLabel.ForeColor = text;
         _subtitleLabel.ForeColor = subText;
         _searchLabel.ForeColor = subText;
+        _themeLabel.ForeColor = subText;
         _statusLabel.ForeColor = subText;
         _searchTextBox.BackColor = panelBack;
         _searchTextBox.ForeColor = text;

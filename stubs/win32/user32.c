@@ -180,6 +180,9 @@ static LRESULT dispatch(int vk, int scan, int up, uint32_t flags)
 static void press_event(int vk, int scan, int up, uint32_t flags)
 {
     if (!dispatch(vk, scan, up, flags)) apply_key(vk, up, 0);
+    /* Keys from the file come at a typist's pace, so what the hooks queued for a key is typed
+     * before the next key (a Shift let go, say) changes the state it read. */
+    if (!(flags & LLKHF_INJECTED)) usleep(20000);
 }
 
 static void press(int vk, int scan, uint32_t flags)
@@ -308,6 +311,7 @@ uint32_t SendInput(uint32_t count, INPUT *inputs, int size)
             if (!dispatch(VK_PACKET, k->wScan, up, LLKHF_INJECTED)) apply_key(VK_PACKET, up, k->wScan);
         } else {
             int vk = k->wVk & 0xFF, scan = k->wScan;
+            if (vk >= VK_SHIFT && vk <= VK_MENU) vk = VK_LSHIFT + (vk - VK_SHIFT) * 2;  /* as Windows: the left key */
             for (int j = 0; !scan && plain[j]; j++) if (vk_of_plain(plain[j]) == vk) scan = scans[j];
             press_event(vk, scan, up, LLKHF_INJECTED);
         }

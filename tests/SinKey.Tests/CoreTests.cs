@@ -30,6 +30,7 @@ public class TransliteratorTests
     {
         Assert.Equal("wïud", _t.ConvertToLegacy("අම්මා"));
         Assert.Equal("l%d", _t.ConvertToLegacy("ක්\u200Dරා"));
+        Assert.Equal("fl%d", _t.ConvertToLegacy("ක්\u200Dරො"));  // the mark before the vowel's tail
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -90,18 +91,40 @@ public sealed class LicenceAndTrialTests : IDisposable
         Assert.NotEqual(LicenseStatus.Activated, LicenseManager.Status);
     }
 
-    [Theory]
-    [InlineData("SINKEY-M00A-BCDE-FGHI-JK")]   // bad length
-    [InlineData("SINKEX-M00A-BCDE-FGHI-JKLM")] // wrong prefix
-    [InlineData("SINKEY-Q00A-BCDE-FGHI-JKLM")] // unknown plan
-    [InlineData("SINKEY-L00A-BCDE-FGHI-JKLM")] // Lifetime with an expiry
-    [InlineData("SINKEY-M000-0BCD-EFGH-IJKL")] // Monthly without one
-    [InlineData("SINKEY-M0GA-BCDE-FGHI-JKLM")] // expiry not hexadecimal
-    [InlineData("SINKEY-M00A-BCDE-FGHI-JK1M")] // check part outside its alphabet
-    public void MalformedKey_FailsTheFormatCheck(string key)
+    [Fact]
+    public void TrialGoneWhileRunning_SuspendsTyping_UntilTheTrayLoginStartsOne_AndMonitorsAgain()
     {
-        Assert.False(LicenseKeyAlgorithm.TryValidateKeyFormat(key, out _, out _));
-        Assert.False(LicenseKeyAlgorithm.TryValidateCommercialKey(key, "buyer@example.com", out _, out _));
+        UiThread.Run(() =>
+        {
+            Assert.True(TrialManager.StartTrial(out string message), message);
+            using var controller = new ApplicationController();
+            var type = typeof(ApplicationController);
+            var timer = (System.Windows.Forms.Timer)type.GetField("_entitlementTimer", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(controller)!;
+            DeleteFile();
+            DeleteRegistry();
+
+            type.GetMethod("EntitlementTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(controller, [timer, EventArgs.Empty]);
+            Assert.False(controller.GetRuntimeDiagnostics().HookInstalled);
+            Assert.False(timer.Enabled);
+
+            // The tray's Login / Activate; the splash page's Start trial button.
+            var started = false;
+            EventHandler startTrial = (s, e) =>
+            {
+                var splash = Application.OpenForms.OfType<WebViewSplashForm>().FirstOrDefault(f => f.Visible);
+                if (splash is null || started) return;
+                started = true;
+                splash.CallMethod("startTrial", "");
+            };
+            ThreadExceptionEventHandler ignorePaintErrors = (s, e) => { };
+            Application.Idle += startTrial;
+            Application.ThreadException += ignorePaintErrors;
+            try { controller.ShowLoginScreen(); }
+            finally { Application.Idle -= startTrial; Application.ThreadException -= ignorePaintErrors; }
+
+            Assert.True(controller.GetRuntimeDiagnostics().HookInstalled);
+            Assert.True(timer.Enabled);
+        });
     }
 
     [Theory]

@@ -30,7 +30,7 @@ public sealed class TypingApp : IDisposable
         File.WriteAllText(KeysFile, string.Empty);
         Environment.SetEnvironmentVariable("SINKEY_KEYS", KeysFile);
         Environment.SetEnvironmentVariable("SINKEY_TEXT", TextFile);
-        TrialManager.StartTrial(out _);
+        Assert.True(TrialManager.StartTrial(out var message), message);
 
         Controller = UiThread.Run(() => new ApplicationController());
         if (!Controller.GetRuntimeDiagnostics().HookInstalled)
@@ -112,11 +112,14 @@ public class TypingTests : IClassFixture<TypingApp>
         try
         {
             _app.Type("amma ", "wïud ");
+            _app.Type("Ta{tab} krama{tab}", "G l%u");       // Tab ends a word without autocorrect
         }
         finally
         {
             _app.OnUi(() => { _app.Controller.ToggleUnicodeMode(); return 0; });
         }
+
+        _app.Type(" krama{tab}", " ක්‍රම");                 // the Shift typed for G is not held
     }
 
     [Fact]

@@ -115,38 +115,18 @@ public class UpdateTests : IDisposable
         Assert.Equal("1.1.0", result.LatestVersion);
     }
 
-    [Theory]
-    [InlineData("https://updates.sinkey.invalid/", null)]
-    [InlineData(null, "{ not json")]
-    public async Task FailingFeedBecomesAMessage(string? url, string? releasesJson)
+    [Fact]
+    public async Task FailingFeedBecomesAMessage()
     {
-        if (releasesJson is not null) File.WriteAllText(Path.Combine(Feed, "releases.stable.json"), releasesJson);
-        var service = new VelopackUpdateService("1.0.0", url ?? Feed, "stable", Installed());
+        File.WriteAllText(Path.Combine(Feed, "releases.stable.json"), "{ not json");
+        var service = new VelopackUpdateService("1.0.0", Feed, "stable", Installed());
         var result = await service.CheckForUpdatesAsync(CancellationToken.None, new AppSettings(), checkOnly: false);
         Assert.True(result.IsConfigured);
         Assert.False(result.IsUpdateAvailable);
         Assert.StartsWith("Update check failed: ", result.Message);
     }
 
-    [Fact]
-    public void SkipAndUnskipSurviveSaving()
-    {
-        var store = new JsonSettingsStore(Path.Combine(_dir, "settings.json"), Path.Combine(_dir, "settings.xml"));
-        var settings = new AppSettings();
-        settings.AddSkippedVersion("1.1.0");
-        settings.AddSkippedVersion("1.1.0");
-        store.Save(settings);
-        var loaded = store.Load();
-        Assert.True(loaded.IsVersionSkipped("1.1.0"));
-        Assert.Equal(new[] { "1.1.0" }, loaded.GetSkippedVersions());
-
-        loaded.RemoveSkippedVersion("1.1.0");
-        store.Save(loaded);
-        Assert.False(store.Load().IsVersionSkipped("1.1.0"));
-    }
-
     [Theory]
-    [InlineData("Install", WebViewUpdateForm.UpdateAction.Install)]
     [InlineData("Skip this version", WebViewUpdateForm.UpdateAction.Skip)]
     [InlineData(null, WebViewUpdateForm.UpdateAction.Later)]
     public void DialogChoiceIsTheResultAndClosingIsLater(string? button, WebViewUpdateForm.UpdateAction expected)

@@ -108,6 +108,41 @@ public class WindowTests
     }
 
     [Fact]
+    public void VirtualKeyboardSearchesAndCopiesTheCharacter()
+    {
+        UiThread.Run(() =>
+        {
+            using var controller = StartController();
+            controller.ShowVirtualKeyboard();
+            using var form = Application.OpenForms.OfType<VirtualKeyboardForm>().Single();
+            var controls = form.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).ToList();
+            var search = controls.OfType<TextBox>().Single();
+            var copy = controls.OfType<Button>().Single();
+            var labels = controls.OfType<Label>().ToList();
+            var tabs = form.Controls.OfType<TabControl>().Single();
+
+            string CopySelected(string query)
+            {
+                search.Text = query;
+                var grid = tabs.SelectedTab.Controls.OfType<DataGridView>().Single();
+                TypingApp.WaitFor(() => { Application.DoEvents(); return grid.Rows.Count == 1; });
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                copy.PerformClick();
+                return Clipboard.GetText();
+            }
+
+            Assert.Equal("ක්\u200Dර", CopySelected("kra"));
+            tabs.SelectedIndex = 2;                               // Unicode Characters
+            Assert.Equal("ං", CopySelected("Anusvara"));
+            var status = labels.Single(l => l.Text == "Copied: ං");
+            Assert.True(status.Visible && status.Right <= copy.Left && status.Left >= search.Right, $"{status.Bounds}");
+
+            controls.OfType<ComboBox>().Single().SelectedItem = "Dark";
+            Assert.Equal(labels.Single(l => l.Text == "Search").ForeColor, labels.Single(l => l.Text == "Theme").ForeColor);
+        });
+    }
+
+    [Fact]
     public void KeyMapListsEveryKeyBesideItsSinhala()
     {
         UiThread.Run(() =>
