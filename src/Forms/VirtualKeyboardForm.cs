@@ -301,8 +301,8 @@ public sealed class VirtualKeyboardForm : Form
             Location = new Point(Scale(740), Scale(16))
         };
         _toolbarPanel.Controls.Add(_statusLabel);
-        _toolbarPanel.Resize += (s, e) => ApplyResponsiveToolbarLayout();
-        _statusLabel.SizeChanged += (s, e) => ApplyResponsiveToolbarLayout();
+        // Layout follows a resize of the toolbar and a new size of the status label's text.
+        _toolbarPanel.Layout += (s, e) => ApplyResponsiveToolbarLayout();
 
         _tabControl = new TabControl
         {

@@ -128,6 +128,7 @@ public class WindowTests
                 TypingApp.WaitFor(() => { Application.DoEvents(); return grid.Rows.Count == 1; });
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 copy.PerformClick();
+                Application.DoEvents();
                 return Clipboard.GetText();
             }
 
