@@ -429,7 +429,8 @@ namespace SinKey.Core
                     }
                     else
                     {
-                        // No email - the email-bound check is asked with none, and offline it refuses every key
+                        // No email - the email-bound check is asked with none; offline it refuses
+                        // every key
                         var cleanKeyCheck = LicenseKeyAlgorithm.CleanKey(licenseKey);
                         if (cleanKeyCheck.Length == 22 && cleanKeyCheck.StartsWith("SINKEY", StringComparison.Ordinal) &&
                             LicenseKeyAlgorithm.TryValidateCommercialKey(licenseKey, cleanEmail, out plan, out expiresAtUtc))
