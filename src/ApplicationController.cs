@@ -326,11 +326,13 @@ namespace SinKey
                     var bgColor = enabled ? Color.FromArgb(0, 120, 215) : Color.Gray;
                     var textColor = Color.White;
 
-                    g.FillEllipse(new SolidBrush(bgColor), 0, 0, 15, 15);
+                    using (var bgBrush = new SolidBrush(bgColor))
+                        g.FillEllipse(bgBrush, 0, 0, 15, 15);
 
                     using (var font = new Font("Segoe UI", 7, FontStyle.Bold))
+                    using (var textBrush = new SolidBrush(textColor))
                     {
-                        g.DrawString("à·ƒ", font, new SolidBrush(textColor), 1, 2);
+                        g.DrawString("à·ƒ", font, textBrush, 1, 2);
                     }
                 }
 

@@ -33,6 +33,7 @@ namespace SinKey.Core
         private HashSet<string> _personalWords;       // user-learned words
         private IUserDictionaryStore _userDictionaryStore;
         private ICorrectionHistoryStore _correctionHistoryStore;
+        private Task _pendingWrites = Task.CompletedTask;
         /// <summary>
         /// LearnWord stops adding once the set holds this many words. Words loaded from the store
         /// are not capped.
@@ -493,9 +494,10 @@ namespace SinKey.Core
                 return;
             }
 
-            // Store writes run in the background, so the in-memory change applies at once. A
-            // failed write is only logged, and memory and store can then differ.
-            System.Threading.ThreadPool.QueueUserWorkItem(_ =>
+            // Store writes run in the background, one after another in the order they were
+            // asked for, so the in-memory change applies at once. A failed write is only logged,
+            // and memory and store can then differ.
+            lock (_personalWordsLock) _pendingWrites = _pendingWrites.ContinueWith(_ =>
             {
                 try
                 {
@@ -505,7 +507,7 @@ namespace SinKey.Core
                 {
                     AppLogger.Message("autocorrect", "WARN: Learning store write failed: " + ex.Message);
                 }
-            });
+            }, TaskScheduler.Default);
         }
 
         private void LoadExternalLexiconAsync()
@@ -566,15 +568,18 @@ namespace SinKey.Core
                     {
                         // Ranks start at 1000 and rise in file order, so extra-list words rank
                         // below every core word. Words already in the dictionary keep their core
-                        // rank.
+                        // rank. The words go into a copy that then replaces the dictionary, so
+                        // lookups running meanwhile keep reading an unchanged one.
                         int rank = 1000;
+                        var wordFreq = new Dictionary<string, int>(_wordFreq);
                         foreach (var word in words)
                         {
-                            if (!_wordFreq.ContainsKey(word!))
+                            if (!wordFreq.ContainsKey(word!))
                             {
-                                _wordFreq[word!] = rank++;
+                                wordFreq[word!] = rank++;
                             }
                         }
+                        _wordFreq = wordFreq;
                     }
 
                     AppLogger.Message("autocorrect", $"Loaded external Sinhala lexicon: {words.Length} words.");

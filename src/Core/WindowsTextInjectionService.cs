@@ -112,6 +112,8 @@ public sealed class WindowsTextInjectionService : ITextInjectionService
 
     private void AddTextInputs(List<INPUT> list, string text, bool legacyMode)
     {
+        // '\r' and '\n' each type Enter in legacy mode, so a CR LF line break is typed once.
+        if (legacyMode) text = text.Replace("\r\n", "\n");
         var shiftDown = false;
         // A physically held Shift would change every key sent, so it is released first and pressed
         // again at the end.
@@ -268,8 +270,8 @@ public sealed class WindowsTextInjectionService : ITextInjectionService
     {
         if (string.IsNullOrEmpty(text)) return;
 
-        // Clipboard calls require an STA thread. The paste runs on its own thread, so the caller
-        // returns before it happens.
+        // Clipboard calls require an STA thread, so the paste runs on its own thread. The caller
+        // waits for it while it holds _sync, so later text cannot overtake the pasted text.
         var thread = new Thread(() =>
         {
             try
@@ -316,6 +318,7 @@ public sealed class WindowsTextInjectionService : ITextInjectionService
         // A background thread does not keep the process alive on exit.
         thread.IsBackground = true;
         thread.Start();
+        thread.Join();
     }
 
     private static void SendCtrlV()

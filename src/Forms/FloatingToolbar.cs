@@ -396,11 +396,9 @@ namespace SinKey.Forms
                 case ToolbarAction.Close: _closeActive = true; Invalidate(); _activeTimer.Start(); break;
             }
 
-            // A press on a button returns here, so no drag start point is recorded.
-            if (hit != ToolbarAction.None) return;
-
             // The press point is stored in screen coordinates, because the form moves during the
-            // drag and client coordinates would shift along with it.
+            // drag and client coordinates would shift along with it. A press on a button stores it
+            // too, so a small move while the button is held stays a click.
             _isDragging    = false;
             _mouseDownScreen = PointToScreen(e.Location);
             _windowStart     = Location;
@@ -430,8 +428,9 @@ namespace SinKey.Forms
                 Invalidate();
 
             // Windows Forms captures the mouse on a button press. Capture therefore shows that a
-            // button is still held, and without it this is only a hover update.
-            if (!Capture) return;
+            // button is still held, and without it this is only a hover update. Only the left
+            // button records a press point, so only it drags.
+            if (!Capture || e.Button != MouseButtons.Left) return;
 
             var cur = PointToScreen(e.Location);
             int dx  = cur.X - _mouseDownScreen.X;
@@ -452,11 +451,11 @@ namespace SinKey.Forms
         {
             base.OnMouseUp(e);
 
-            // Releasing capture here stops further move events from dragging the form. Without
-            // capture, a non-left button release is ignored.
+            // Releasing capture here stops further move events from dragging the form. A non-left
+            // button release is ignored.
             if (Capture)
                 Capture = false;
-            else if (e.Button != MouseButtons.Left)
+            if (e.Button != MouseButtons.Left)
                 return;
 
             // A release at the end of a drag must not also fire the button that happens to be
@@ -502,8 +501,8 @@ namespace SinKey.Forms
         private ToolbarAction HitTest(Point point)
         {
             // The section rectangles sit side by side with gaps between them, so at most one can
-            // match. A point in a divider gap returns None, and that lets a press there start a
-            // drag.
+            // match. A point in a divider gap returns None, so a press there fires nothing and can
+            // only start a drag.
             if (_keysRect.Contains(point))   return ToolbarAction.Keys;
             if (_langRect.Contains(point))   return ToolbarAction.Language;
             if (_toggleRect.Contains(point)) return ToolbarAction.Toggle;

@@ -53,6 +53,13 @@ namespace SinKey.Forms
             MouseLeave += (s, e) => { Hover = false; HoverAnim.SetTarget(0f); _animTimer.Start(); };
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The timer is no child control, so disposing the control does not stop it.
+            if (disposing) _animTimer.Dispose();
+            base.Dispose(disposing);
+        }
+
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);

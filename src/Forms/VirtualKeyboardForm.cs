@@ -534,9 +534,17 @@ public sealed class VirtualKeyboardForm : Form
             return;
         }
 
-        // Clipboard.SetText throws when the clipboard is held by another process. Nothing here
-        // catches that.
-        Clipboard.SetText(value);
+        // Clipboard.SetText throws when the clipboard is held by another process; the status
+        // label then says so.
+        try
+        {
+            Clipboard.SetText(value);
+        }
+        catch (System.Runtime.InteropServices.ExternalException)
+        {
+            _statusLabel.Text = "The clipboard is in use; try again.";
+            return;
+        }
         _statusLabel.Text = $"Copied: {value}";
     }
 

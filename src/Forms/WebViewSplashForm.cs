@@ -376,7 +376,7 @@ namespace SinKey.Forms
                 // treats this value as the arc's width and height. The region is built from the
                 // size at Load and is not recomputed afterwards.
                 int radius = Math.Max(8, (int)(28 * _dpi));
-                var path = new System.Drawing.Drawing2D.GraphicsPath();
+                using var path = new System.Drawing.Drawing2D.GraphicsPath();
                 path.AddArc(0, 0, radius, radius, 180, 90);
                 path.AddArc(Width - radius, 0, radius, radius, 270, 90);
                 path.AddArc(Width - radius, Height - radius, radius, radius, 0, 90);

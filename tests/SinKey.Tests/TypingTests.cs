@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -113,6 +114,9 @@ public class TypingTests : IClassFixture<TypingApp>
         {
             _app.Type("amma ", "wïud ");
             _app.Type("Ta{tab} krama{tab}", "G l%u");       // Tab ends a word without autocorrect
+            var text = _app.Text;
+            new WindowsTextInjectionService().InjectText("\r\n", true);
+            _app.Expect(text + "\n");                       // a CR LF line break is one Enter
         }
         finally
         {
@@ -155,6 +159,33 @@ public class TypingTests : IClassFixture<TypingApp>
         var want = _app.Text.Substring(0, _app.Text.Length - "අයුබ්".Length) + picked;
         Process.Start("xdotool", $"mousemove {popup.Left + popup.Width / 2} {popup.Bottom - 10} click 1")!.WaitForExit();
         _app.Expect(want);                                // the last row, ආයුබෝවන්, is clicked
+    }
+
+    [Fact]
+    public void ToolbarButtonFiresOnALeftClickThatMovesALittle_NotOnARightClick()
+    {
+        var toolbar = _app.OnUi(() => Application.OpenForms.OfType<FloatingToolbar>().Single());
+        Point Centre(string section) => _app.OnUi(() =>
+        {
+            var r = (RectangleF)typeof(FloatingToolbar).GetField(section, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(toolbar)!;
+            return toolbar.PointToScreen(new Point((int)(r.X + r.Width / 2), (int)(r.Y + r.Height / 2)));
+        });
+        var (keys, lang) = (Centre("_keysRect"), Centre("_langRect"));
+        var (start, sinhala) = _app.OnUi(() => (toolbar.Location, _app.Controller.IsSinhalaMode));
+
+        // A right click on the language section, then a left press on Keys that moves 2 px.
+        Process.Start("xdotool", $"mousemove {lang.X} {lang.Y} click 3 sleep 0.3 mousemove {keys.X} {keys.Y} " +
+                                 $"mousedown 1 sleep 0.2 mousemove {keys.X + 2} {keys.Y + 1} sleep 0.2 mouseup 1")!.WaitForExit();
+        TypingApp.WaitFor(() => _app.OnUi(() => Application.OpenForms.OfType<KeyMapForm>().Any(f => f.Visible)));
+        _app.OnUi(() =>
+        {
+            var map = Application.OpenForms.OfType<KeyMapForm>().SingleOrDefault(f => f.Visible);
+            map?.Close();
+            Assert.NotNull(map);
+            Assert.Equal(start, toolbar.Location);
+            Assert.Equal(sinhala, _app.Controller.IsSinhalaMode);
+            return 0;
+        });
     }
 
     [Fact]
