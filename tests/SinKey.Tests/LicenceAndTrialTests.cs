@@ -117,10 +117,13 @@ public sealed class LicenceAndTrialTests : IDisposable
                 splash.CallMethod("startTrial", "");
             };
             ThreadExceptionEventHandler ignorePaintErrors = (s, e) => { };
-            Application.Idle += startTrial;
+            // A timer keeps looking while the splash's modal loop runs, even when no other message
+            // comes after it shows.
+            using var poll = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+            poll.Tick += startTrial;
             Application.ThreadException += ignorePaintErrors;
             try { controller.ShowLoginScreen(); }
-            finally { Application.Idle -= startTrial; Application.ThreadException -= ignorePaintErrors; }
+            finally { Application.ThreadException -= ignorePaintErrors; }
 
             Assert.True(controller.GetRuntimeDiagnostics().HookInstalled);
             Assert.True(timer.Enabled);
