@@ -5,9 +5,9 @@ namespace SinKey.Core;
 public partial class SinhalaTransliterator
 {
     private AppSettings _settings;
-    public SinhalaTransliterator(AppSettings s)
+    public SinhalaTransliterator(AppSettings settings)
     {
-        _settings = s;
+        _settings = settings;
         // _sorted is the shared static InputMap array rather than a copy: longest key first, and
         // among keys of equal length the order BuildInputMap produced.
         _sorted = InputMap;
@@ -26,9 +26,7 @@ public partial class SinhalaTransliterator
 
         foreach (var pair in KeyMap)
         {
-            var L = pair.Key;
-            var S = pair.Sinhala;
-            map[L] = S;
+            map[pair.Key] = pair.Sinhala;
         }
 
         // Compatibility aliases: ee -> ea and oo -> oa, only where the alias is not already defined.
@@ -281,8 +279,8 @@ public partial class SinhalaTransliterator
         // Logical Unicode spelling: consonant + ් + ZWJ + ර/ය, followed by at most one
         // dependent sign. Detected before the standard single-consonant path.
         char baseConsonant = unicode[index];
-        char joiner = unicode[index + 3];
-        if (joiner != SinhalaRa && joiner != SinhalaYa) return false;
+        char raOrYa = unicode[index + 3];
+        if (raOrYa != SinhalaRa && raOrYa != SinhalaYa) return false;
 
         int tail = index + 4;
         char vowelSign = '\0';
@@ -292,7 +290,7 @@ public partial class SinhalaTransliterator
             tail++;
         }
 
-        bool handled = joiner == SinhalaRa
+        bool handled = raOrYa == SinhalaRa
             ? TryBuildRakaransaya(baseConsonant, vowelSign, out legacy)
             : TryBuildYansaya(baseConsonant, vowelSign, out legacy);
 
@@ -313,10 +311,10 @@ public partial class SinhalaTransliterator
         // rakaransaya mark, before falling back to the standalone consonant mapping.
         if (vowelSign is 'ෙ' or 'ේ' or 'ෛ' or 'ො' or 'ෝ' or 'ෞ')
         {
-            // The key is only two characters, consonant plus vowel sign, despite the name; it
+            // The key is only two characters, consonant plus vowel sign; it
             // matches the consonant + sign entries that AddLegacyFamilyOverride writes.
-            var triple = new string(new[] { consonant, vowelSign });
-            if (LegacyMapDict.TryGetValue(triple, out var specialized))
+            var pairKey = new string(new[] { consonant, vowelSign });
+            if (LegacyMapDict.TryGetValue(pairKey, out var specialized))
             {
                 specialized = NormalizeLegacyOutput(specialized);
                 // The rakaransaya mark follows the consonant, before the vowel's tail, e.g.

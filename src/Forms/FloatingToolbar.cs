@@ -241,8 +241,8 @@ namespace SinKey.Forms
                 _keysRect.Width - S(19f), _keysRect.Height);
             // While pressed, the label is nudged down 0.35 units to give a pushed-in look. The
             // badge in the mode section does the same.
-            float dy = textRect.Y + (_keysActive ? S(0.35f) : 0f);
-            var drawnTextRect = new RectangleF(textRect.X, dy, textRect.Width, textRect.Height);
+            float textY = textRect.Y + (_keysActive ? S(0.35f) : 0f);
+            var drawnTextRect = new RectangleF(textRect.X, textY, textRect.Width, textRect.Height);
             g.DrawString("Keys", font, brush, drawnTextRect, fmt);
         }
 
@@ -388,8 +388,7 @@ namespace SinKey.Forms
             // a press effect starts from there.
             if (!_toolbarRect.Contains(e.Location)) return;
 
-            var hit = HitTest(e.Location);
-            switch (hit)
+            switch (HitTest(e.Location))
             {
                 case ToolbarAction.Keys:  _keysActive  = true; Invalidate(); _activeTimer.Start(); break;
                 case ToolbarAction.Mode:  _modeActive  = true; Invalidate(); _activeTimer.Start(); break;
@@ -516,34 +515,34 @@ namespace SinKey.Forms
             // Layout segments scaled by UI scale factor:
             _toolbarRect = new RectangleF(S(4f), S(3f), S(214f), S(24f));
 
-            float dx = _toolbarRect.Left + S(6f);
-            float my = _toolbarRect.Top;
-            float mh = _toolbarRect.Height;
+            float x = _toolbarRect.Left + S(6f);
+            float sectionTop = _toolbarRect.Top;
+            float sectionHeight = _toolbarRect.Height;
 
             // Each section is followed by an 8.5-unit gap, with its divider 4.25 units in, at the
             // gap's centre. The sections and gaps come to 6 + 38.5 + 20 + 41 + 51 + 17.5 + 4 × 8.5
             // = 208 units, which fits inside the 214-unit pill.
-            _keysRect = new RectangleF(dx, my, S(38.5f), mh);
-            dx += S(38.5f);
-            float dv1 = dx + S(4.25f);
-            dx += S(8.5f);
+            _keysRect = new RectangleF(x, sectionTop, S(38.5f), sectionHeight);
+            x += S(38.5f);
+            float dv1 = x + S(4.25f);
+            x += S(8.5f);
 
-            _langRect = new RectangleF(dx, my, S(20f), mh);
-            dx += S(20f);
-            float dv2 = dx + S(4.25f);
-            dx += S(8.5f);
+            _langRect = new RectangleF(x, sectionTop, S(20f), sectionHeight);
+            x += S(20f);
+            float dv2 = x + S(4.25f);
+            x += S(8.5f);
 
-            _toggleRect = new RectangleF(dx, my, S(41f), mh);
-            dx += S(41f);
-            float dv3 = dx + S(4.25f);
-            dx += S(8.5f);
+            _toggleRect = new RectangleF(x, sectionTop, S(41f), sectionHeight);
+            x += S(41f);
+            float dv3 = x + S(4.25f);
+            x += S(8.5f);
 
-            _modeRect = new RectangleF(dx, my, S(51f), mh);
-            dx += S(51f);
-            float dv4 = dx + S(4.25f);
-            dx += S(8.5f);
+            _modeRect = new RectangleF(x, sectionTop, S(51f), sectionHeight);
+            x += S(51f);
+            float dv4 = x + S(4.25f);
+            x += S(8.5f);
 
-            _closeRect = new RectangleF(dx, my, S(17.5f), mh);
+            _closeRect = new RectangleF(x, sectionTop, S(17.5f), sectionHeight);
 
             _dividerXs = new[] { dv1, dv2, dv3, dv4 };
 

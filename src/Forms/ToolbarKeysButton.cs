@@ -17,7 +17,7 @@ namespace SinKey.Forms
 
             int height = Height;
             int width = Width;
-            int size = S(10);
+            int keyLeft = S(10);
 
             // Hover glow - matches ToolbarLanguageButton.
             if (HoverAnim.Current > 0)
@@ -32,7 +32,7 @@ namespace SinKey.Forms
             }
 
             // Keyboard glyph: rounded key outline with a 2x4 dot matrix, approximating the standard keyboard icon.
-            Rectangle key = new(size, (height - S(13)) / 2, S(16), S(13));
+            Rectangle key = new(keyLeft, (height - S(13)) / 2, S(16), S(13));
             using (var fill = new SolidBrush(Color.FromArgb(22, 93, 101, 110)))
             using (var outline = ToolbarDraw.RoundedRect(key, S(3)))
             {
@@ -57,7 +57,7 @@ namespace SinKey.Forms
             }
 
             // Label starts 6 units right of the key and keeps a 12-unit allowance, since the key
-            // begins at size = S(10).
+            // begins at keyLeft = S(10).
             Rectangle labelRect = new(key.Right + S(6), 0, width - key.Right - S(12), height);
             // Starts at 8.2 units and may shrink down to 6.2 so "Keys" fits the label rectangle.
             using var font = ToolbarDraw.CreateFittedFont(g, "Keys", "Segoe UI", Sf(8.2f), FontStyle.Bold, labelRect, Sf(6.2f));

@@ -178,10 +178,10 @@ public sealed class VirtualKeyboardForm : Form
         KeyPreview = true;
         var workingArea = Screen.FromPoint(Cursor.Position).WorkingArea;
         var desiredSize = new Size(Scale(1020), Scale(700));
-        var minWidth = Math.Max(Scale(720), workingArea.Width - Scale(40));
-        var minHeight = Math.Max(Scale(460), workingArea.Height - Scale(56));
-        MinimumSize = new Size(Math.Min(Scale(760), minWidth), Math.Min(Scale(500), minHeight));
-        Size = new Size(Math.Min(desiredSize.Width, minWidth), Math.Min(desiredSize.Height, minHeight));
+        var maxWidth = Math.Max(Scale(720), workingArea.Width - Scale(40));
+        var maxHeight = Math.Max(Scale(460), workingArea.Height - Scale(56));
+        MinimumSize = new Size(Math.Min(Scale(760), maxWidth), Math.Min(Scale(500), maxHeight));
+        Size = new Size(Math.Min(desiredSize.Width, maxWidth), Math.Min(desiredSize.Height, maxHeight));
         Padding = new Padding(Scale(14));
         DoubleBuffered = true;
         SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);

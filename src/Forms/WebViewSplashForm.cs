@@ -27,7 +27,7 @@ namespace SinKey.Forms
         private const int WM_NCLBUTTONDOWN = 0xA1;
         private const int HTCAPTION = 0x2;
 
-        private readonly float _dpi;
+        private readonly float _dpiScale;
         private WebView2 _webView;
         private readonly bool _trialExpired;
 
@@ -108,7 +108,7 @@ namespace SinKey.Forms
             // DpiX/96 gives 1.0 at 96 DPI and 1.5 at 144 DPI. Only the corner radius uses it.
             using (var g = CreateGraphics())
             {
-                _dpi = g.DpiX / 96f;
+                _dpiScale = g.DpiX / 96f;
             }
 
             Text = "SinKey - Activate";
@@ -375,7 +375,7 @@ namespace SinKey.Forms
                 // Example: at 144 DPI the radius is 42 pixels, and it is never less than 8. AddArc
                 // treats this value as the arc's width and height. The region is built from the
                 // size at Load and is not recomputed afterwards.
-                int radius = Math.Max(8, (int)(28 * _dpi));
+                int radius = Math.Max(8, (int)(28 * _dpiScale));
                 using var path = new System.Drawing.Drawing2D.GraphicsPath();
                 path.AddArc(0, 0, radius, radius, 180, 90);
                 path.AddArc(Width - radius, 0, radius, radius, 270, 90);
