@@ -167,7 +167,6 @@ namespace SinKey
             loginItem.Click += (s, e) => ShowLoginScreen(false);
 
             var statusItem = new ToolStripMenuItem("● Enabled (Ctrl+Space)") { Name = "mnuStatus" };
-            statusItem.Text = "● Enabled (Ctrl+Space)";
             statusItem.Click += (s, e) => ToggleEnabled();
 
             menu.Items.Add(accountItem);

@@ -113,8 +113,7 @@ namespace SinKey
             {
                 try
                 {
-                    var controller = new ApplicationController();
-                    Application.Run(controller);
+                    Application.Run(new ApplicationController());
                 }
                 catch (Exception ex)
                 {

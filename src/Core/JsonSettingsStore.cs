@@ -35,8 +35,7 @@ namespace SinKey.Core
                 if (File.Exists(_jsonPath))
                 {
                     var json = File.ReadAllText(_jsonPath);
-                    var loaded = JsonSerializer.Deserialize<AppSettings>(json, JsonOptions);
-                    return loaded ?? new AppSettings();
+                    return JsonSerializer.Deserialize<AppSettings>(json, JsonOptions) ?? new AppSettings();
                 }
 
                 if (File.Exists(_legacyXmlPath))

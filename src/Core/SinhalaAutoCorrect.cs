@@ -338,8 +338,7 @@ namespace SinKey.Core
             while (i < s.Length)
             {
                 // Reads a full pair at a high surrogate and advances two; otherwise advances one.
-                int scalar = char.ConvertToUtf32(s, i);
-                scalars.Add(scalar);
+                scalars.Add(char.ConvertToUtf32(s, i));
                 i += char.IsSurrogatePair(s, i) ? 2 : 1;
             }
             return scalars.ToArray();

@@ -668,5 +668,5 @@ public partial class SinhalaTransliterator
     /// "ngja'raee" and "ngja'yaee", are 9. ToArray runs the query once, during type initialization,
     /// so the order is fixed for the life of the process.
     /// </summary>
-    private static readonly (string Key, string Sinhala)[] InputMap = BuildInputMap().OrderByDescending(k => k.Item1.Length).ToArray();
+    private static readonly (string Key, string Sinhala)[] InputMap = BuildInputMap().OrderByDescending(k => k.L.Length).ToArray();
 }
