@@ -334,7 +334,7 @@ namespace SinKey.Forms
             if (unicode)
             {
                 using var shadowPath = ToolbarDraw.PillRectF(new RectangleF(x, y + S(0.5f), w, h));
-                using var shadowBrush = new SolidBrush(Color.FromArgb(76, 0x00, 0x58, 0xBE));
+                using var shadowBrush = new SolidBrush(Color.FromArgb(76, PrimaryColor));
                 g.FillPath(shadowBrush, shadowPath);
             }
 
